@@ -1,0 +1,54 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+[RequireComponent(typeof(MeshRenderer))]
+[RequireComponent(typeof(MeshFilter))]
+public class GridMesh : MonoBehaviour
+{
+    [Range(1,10000)]
+    public int _GridSize;
+    [Range(1,10000)]
+    public int CellSize;
+
+    public void UpdateGrid()
+    {
+        int GridSize = _GridSize;
+
+        MeshFilter mf = gameObject.GetComponent<MeshFilter>();
+        Mesh m = new Mesh();
+        List<Vector3> v = new List<Vector3>();
+        List<int> i = new List<int>();
+
+        // Integer division: 100/10 gives 10 lines each way, at 0 through 90, with no line at 100.
+        for (int z = 0; z < GridSize / CellSize; z++)
+        {
+            v.Add(new Vector3(z * CellSize, 0, 0));
+            v.Add(new Vector3(z * CellSize, 0, GridSize));
+
+            v.Add(new Vector3(0, 0, z * CellSize));
+            v.Add(new Vector3(GridSize, 0, z * CellSize));
+
+            // Each step adds 4 vertices. With MeshTopology.Lines, each pair of indices is one
+            // segment.
+            i.Add(4 * z);
+            i.Add((4 * z)+1);
+
+            i.Add((4 * z)+2);
+            i.Add((4 * z)+3);
+
+        }
+        Debug.LogError(v.Count + "     " + i.Count);
+
+        m.vertices = v.ToArray();
+        // Vertices are set first because SetIndices checks the indices against the vertex count.
+        m.SetIndices(i.ToArray(), MeshTopology.Lines, 0);
+
+        mf.mesh = m;
+
+            MeshRenderer mr = gameObject.GetComponent<MeshRenderer>();
+
+            // A new Material is created on every call.
+            mr.material = new Material(Shader.Find("Sprites/Default"));
+            mr.material.color = Color.black;
+    }
+}

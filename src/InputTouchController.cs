@@ -1,0 +1,117 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Reads one-finger horizontal drags as orbit rotation and two-finger pinches as zoom for the main
+/// camera's CameraController.
+/// </summary>
+public class InputTouchController : MonoBehaviour
+{
+	public float minSwipeDistY;
+	public float minSwipeDistX;
+	
+	private Vector2 startPos;
+	float starting_length;
+	float lastFrame_lenght;
+	float lastTime;
+	Vector2 lastpos;
+    public ButtonController BC;
+	[Space]
+	public GameObject Grid;
+
+	void LateUpdate ()
+	{
+		// Touches that land on UI are ignored here, so buttons and panels do not also move the
+		// camera.
+		if(!EventSystem.current.IsPointerOverGameObject())
+		{
+			#region PanSwipe
+			if (Input.touchCount == 1)
+			{
+				Touch touch = Input.touches[0];
+				
+				switch (touch.phase)
+				{
+				case TouchPhase.Began:
+					startPos = touch.position;
+					break;
+					
+				case TouchPhase.Moved:
+					
+					RaycastHit hit;
+					
+					
+					// Only the vertical component counts, so a diagonal drag can pass both the
+					// vertical and horizontal thresholds.
+					float VswipeDist = (new Vector3(0, touch.position.y, 0) - new Vector3(0, startPos.y, 0)).magnitude;
+					if (VswipeDist > minSwipeDistY)
+					{
+						float swipeValue = Mathf.Sign(touch.position.y - startPos.y);
+					}
+					
+					
+					
+					float HswipeDist = (new Vector3(touch.position.x, 0, 0) - new Vector3(startPos.x, 0, 0)).magnitude;
+					if (HswipeDist > minSwipeDistX)
+					{
+						// Rotation follows this frame's deltaPosition, not the total drag from
+						// startPos; dividing by 8 turns 80 pixels of drag into 10 degrees.
+						float swipeValue = Mathf.Sign(touch.position.x - startPos.x);					
+						
+						if(Camera.main.GetComponent<CameraController>().currentPhase =="StaticLooking")					
+							Camera.main.GetComponent<CameraController>().added_rotation += touch.deltaPosition.x /8F;
+					}
+					
+					break;
+				case TouchPhase.Ended:
+					
+					lastTime = Time.time;
+					lastpos = touch.position;
+					
+					break;
+				}
+				
+				
+			}
+			
+			
+			// Both touches are measured again whenever either one begins, so lifting and replacing
+			// a finger restarts the pinch from its new spacing.
+			if (Input.touchCount == 2 ) 
+			{
+				if(Input.touches[1].phase == TouchPhase.Began ||Input.touches[0].phase == TouchPhase.Began)
+				{
+					starting_length = Vector2.Distance(Input.touches[0].position,Input.touches[1].position);
+					lastFrame_lenght = starting_length;
+				}
+				else if(Input.touches[1].phase == TouchPhase.Moved || Input.touches[0].phase == TouchPhase.Moved)
+				{
+					// Fingers spreading apart (spacing larger than last frame) moves the camera
+					// closer; pinching them together moves it away.
+					if(lastFrame_lenght - Vector2.Distance(Input.touches[0].position,Input.touches[1].position)<0 )
+					{
+						if(Camera.main.GetComponent<CameraController>().currentPhase =="StaticLooking")
+						Camera.main.GetComponent<CameraController>().distance -= Vector2.Distance(Input.touches[0].position,Input.touches[1].position)/starting_length/20;
+						
+					}else
+						if(lastFrame_lenght - Vector2.Distance(Input.touches[0].position,Input.touches[1].position)>0 )
+						{
+							if(Camera.main.GetComponent<CameraController>().currentPhase =="StaticLooking")
+							Camera.main.GetComponent<CameraController>().distance += Vector2.Distance(Input.touches[0].position,Input.touches[1].position)/starting_length/20;
+							
+						}
+					// Distance stays between the target planet's own distance and double that; a
+					// Target without PlanetController fails here.
+					if(Camera.main.GetComponent<CameraController>().currentPhase =="StaticLooking")
+					Camera.main.GetComponent<CameraController>().distance= Mathf.Clamp(Camera.main.GetComponent<CameraController>().distance,Camera.main.GetComponent<CameraController>().Target.GetComponent<PlanetController>().distance,Camera.main.GetComponent<CameraController>().Target.GetComponent<PlanetController>().distance*2);
+					// Stored only after the change is applied, so the next frame compares against
+					// this frame's spacing.
+					lastFrame_lenght = Vector2.Distance(Input.touches[0].position,Input.touches[1].position);
+				}
+			}
+			
+			#endregion
+		}
+	}
+}

@@ -1,0 +1,49 @@
+using UnityEngine;
+
+/// <summary>
+/// Builds a 360-vertex ring mesh named "Path1" in the XZ plane.
+/// </summary>
+public static class MeshCreator
+{
+	public static void CreateCircle(float radius)
+	{
+		Vector3[] vertices = new Vector3[360];
+		
+		for(int i = 0;i<360; i++)
+		{
+			if(i%2 == 0)
+			{
+				// Cos and Sin take radians, but i is whole numbers 0..359, so neighbouring
+				// vertices are one radian apart, not one degree.
+				vertices[i] = new Vector3(radius*Mathf.Cos(i%360),0,radius*Mathf.Sin(i%360));		
+			}else if(i%2 == 1)
+			{
+				
+				// Odd vertices are pushed out by 1e-8, which at ordinary float precision leaves
+				// them at the same radius.
+				vertices[i] = new Vector3((radius+0.00000001F)*Mathf.Cos(i%360),0,(radius + 0.00000001F)*Mathf.Sin(i%360));		
+			}
+		}
+			GameObject circle = new GameObject("Path1");
+			MeshFilter filter = circle.AddComponent(typeof(MeshFilter)) as MeshFilter;
+			MeshRenderer rend = circle.AddComponent(typeof(MeshRenderer)) as MeshRenderer;
+		
+		
+			Mesh mesh  = new Mesh();
+			mesh.vertices = vertices;
+			filter.mesh = mesh;
+			
+			int[] triangles = new int[vertices.Length * 3];
+			for (int i = 0, j = 0; i < 360; i++, j += 3) {
+				// Modulo 360 wraps the last triangles back to vertices 0 and 1 so the strip
+				// closes.
+				triangles[j] = i %360 ;
+				triangles[j + 1]  = (i +1 )%360;
+				triangles[j + 2] =( i + 2 )%360;
+			}
+			mesh.triangles = triangles;
+			mesh.RecalculateBounds();
+			mesh.RecalculateNormals();
+			
+	}
+}
