@@ -37,4 +37,7 @@ public abstract class SceneTest
         for (int i = 0; i < Mathf.FloorToInt(seconds / Frame + 0.5f); i++)
             Engine.Step(Frame);
     }
+
+    protected static void Near(Vector3 expected, Vector3 actual, float within = 0.05f) =>
+        Assert.True(Vector3.Distance(expected, actual) < within, $"expected {expected}, was {actual}");
 }
