@@ -73,7 +73,7 @@ namespace StandIn
             SceneManager.ClearSceneLoaded();
         }
 
-        /// <summary>One frame: FixedUpdate per 0.02 s, Start, Update, due Invokes and coroutines,
+        /// <summary>One frame: Start, FixedUpdate per 0.02 s, Update, due Invokes and coroutines,
         /// LateUpdate, then a scene load whose activation was allowed before the frame.</summary>
         public static void Step(float seconds)
         {
@@ -81,13 +81,13 @@ namespace StandIn
             frame++;
             Time.deltaTime = seconds;
             Time.now += seconds;
-            for (fixedTime += seconds; fixedTime >= FixedStep - Margin; fixedTime -= FixedStep)
-                Send("FixedUpdate");
             foreach (MonoBehaviour b in Live().Where(b => !b.started))
             {
                 b.started = true;
                 b.Call("Start");
             }
+            for (fixedTime += seconds; fixedTime >= FixedStep - Margin; fixedTime -= FixedStep)
+                Send("FixedUpdate");
             Send("Update");
             foreach (Invocation call in invokes.ToArray())
                 while (invokes.Contains(call) && call.due <= Time.now + Margin)

@@ -81,7 +81,7 @@ namespace UnityEngine
                 float m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
                 float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z);
                 float m20 = 2 * (x * z - w * y), m00 = 1 - 2 * (y * y + z * z);
-                float ax = MathF.Asin(Mathf.Clamp(-m12, -1, 1)), ay, az;
+                float ax = MathF.Atan2(-m12, MathF.Sqrt(m10 * m10 + m11 * m11)), ay, az;
                 if (MathF.Abs(m12) < 0.9999f)
                 {
                     ay = MathF.Atan2(m02, m22);
