@@ -19,8 +19,8 @@ public class GridMesh : MonoBehaviour
         List<Vector3> v = new List<Vector3>();
         List<int> i = new List<int>();
 
-        // Integer division: 100/10 gives 10 lines each way, at 0 through 90, with no line at 100.
-        for (int z = 0; z < GridSize / CellSize; z++)
+        // Integer division: 100/10 gives 10 cells each way, so lines at 0 through 100.
+        for (int z = 0; z <= GridSize / CellSize; z++)
         {
             v.Add(new Vector3(z * CellSize, 0, 0));
             v.Add(new Vector3(z * CellSize, 0, GridSize));

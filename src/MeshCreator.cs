@@ -13,15 +13,15 @@ public static class MeshCreator
 		{
 			if(i%2 == 0)
 			{
-				// Cos and Sin take radians, but i is whole numbers 0..359, so neighbouring
-				// vertices are one radian apart, not one degree.
-				vertices[i] = new Vector3(radius*Mathf.Cos(i%360),0,radius*Mathf.Sin(i%360));		
+				// i is in degrees, 0..359; Cos and Sin take radians, so neighbouring vertices
+				// are one degree apart.
+				vertices[i] = new Vector3(radius*Mathf.Cos(i%360*Mathf.Deg2Rad),0,radius*Mathf.Sin(i%360*Mathf.Deg2Rad));		
 			}else if(i%2 == 1)
 			{
 				
 				// Odd vertices are pushed out by 1e-8, which at ordinary float precision leaves
 				// them at the same radius.
-				vertices[i] = new Vector3((radius+0.00000001F)*Mathf.Cos(i%360),0,(radius + 0.00000001F)*Mathf.Sin(i%360));		
+				vertices[i] = new Vector3((radius+0.00000001F)*Mathf.Cos(i%360*Mathf.Deg2Rad),0,(radius + 0.00000001F)*Mathf.Sin(i%360*Mathf.Deg2Rad));		
 			}
 		}
 			GameObject circle = new GameObject("Path1");
