@@ -1,3 +1,4 @@
+using System;
 using System.Linq;
 using System.Reflection;
 using StandIn;
@@ -144,5 +145,54 @@ public class SolarSystemTests : SceneTest
         Assert.True(options.activeSelf);
         Assert.False(cells[17].gameObject.activeSelf);
         Assert.Equal(0, follow.RectX);
+    }
+
+    [Fact]
+    public void AButtonStaysOverItsObjectAndShrinksWhenTheObjectIsBehindOrTheGridIsOpen()
+    {
+        GameObject other = Inactive("SaturnButton");
+        GameObject go = Inactive("EarthButton");
+        go.AddComponent<RectTransform>();
+        Button click = go.AddComponent<Button>();
+        var button = go.AddComponent<TestController>();
+        button.SpaceObject = earth;
+        button.camera = camera;
+        button.AllMovingButtons = new[] { other };
+        go.SetActive(true);
+
+        Engine.Step(Frame);
+        Near(new Vector3(640 + 20 * 360 / MathF.Tan(MathF.PI / 6) / 50, 360, 0), go.transform.position);
+        Assert.Equal(new Vector3(0.4f, 1, 1), go.transform.localScale);
+        follow.target = earth;
+        Engine.Step(Frame);
+        Assert.Equal(new Vector3(640, 360, 0), go.transform.position);
+        Assert.True(click.interactable);
+
+        GlobalValues.GridIsOpened = true;
+        Engine.Step(Frame);
+        Assert.Equal(new Vector3(0, 0, 0), go.transform.localScale);
+        Assert.False(click.interactable);
+        GlobalValues.GridIsOpened = false;
+        follow.target = null;
+        earth.position = new Vector3(0, 0, -60);
+        Engine.Step(Frame);
+        Assert.False(click.interactable);
+
+        button.SETFALSE();
+        Assert.True(other.activeSelf);
+    }
+
+    [Fact]
+    public void TheSolarSystemViewActivatesItsObjectsAndTurnsOnTheFollowCamera()
+    {
+        GameObject orbits = Inactive("Orbits");
+        var activator = follow.gameObject.AddComponent<GameViewActivator>();
+        activator.ObjectsToActivate = new[] { orbits };
+
+        typeof(GameViewActivator).GetMethod("SolarSystemView", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(activator, null);
+        Assert.True(orbits.activeSelf);
+        Assert.True(follow.enabled);
+        Run(10);
+        Near(defaultPlace.position, follow.transform.position);
     }
 }
