@@ -8,20 +8,6 @@ using Xunit;
 /// <summary>Jobs 1 to 4: choosing a view, the menu panels and settings, the main menu and the loading screen.</summary>
 public class MenuTests : SceneTest
 {
-    static UICONTROLLER GamePlay()
-    {
-        GameObject go = Inactive("UI");
-        var ui = go.AddComponent<UICONTROLLER>();
-        ui.panel = Inactive("Reading");
-        ui.Settings = Inactive("Settings");
-        ui.MUSIC = go.AddComponent<AudioSource>();
-        ui.MUSIC_SLIDER = new GameObject("MusicSlider").AddComponent<Slider>();
-        ui.SOUND = new GameObject("Sound").AddComponent<AudioSource>();
-        ui.SOUND_SLIDER = new GameObject("SoundSlider").AddComponent<Slider>();
-        go.SetActive(true);
-        return ui;
-    }
-
     [Theory]
     [InlineData(0, 1)]
     [InlineData(1, 0)]
@@ -67,9 +53,7 @@ public class MenuTests : SceneTest
     [Fact]
     public void MainMenuLoadsGamePlayOpensTheStoreAndSocialPagesAndQuits()
     {
-        GameObject go = Inactive("MainMenu");
-        var menu = go.AddComponent<MainMenuController>();
-        go.SetActive(true);
+        MainMenuController menu = MainMenu();
         Application.identifier = "org.example.planets";
 
         menu.OnRateUs();
@@ -81,17 +65,6 @@ public class MenuTests : SceneTest
         menu.OnView();
         Engine.Step(Frame);
         Assert.Equal("GamePlay", SceneManager.GetActiveScene().name);
-    }
-
-    static LoadingManager Loading()
-    {
-        GameObject go = Inactive("Loading");
-        var loading = go.AddComponent<LoadingManager>();
-        loading.myCounterText = new GameObject("Counter").AddComponent<Text>();
-        loading.Bar = new GameObject("Bar").AddComponent<Image>();
-        loading.LoadingWait = 3;
-        go.SetActive(true);
-        return loading;
     }
 
     [Fact]

@@ -12,44 +12,16 @@ public class PlanetViewTests : SceneTest
     readonly GameObject moonLabel;
     readonly CameraController view;
 
-    /// <summary>The planets view as its scene holds it: the sun, the earth with the moon as its
-    /// reference object, mars, the camera target and the main camera.</summary>
+    /// <summary>The planets view as the host builds it.</summary>
     public PlanetViewTests()
     {
-        sun = Body("Sun", "SUN", new Vector3(0, 0, 0), 10);
-        sun.gameObject.AddComponent<LensFlare>().brightness = 0.4f;
-        moon = Body("Moon", "MOON", new Vector3(34, 0, 0), 2);
-        moonLabel = new GameObject("MoonLabel");
-        moonLabel.AddComponent<Image>();
-        new GameObject("Name").transform.SetParent(moonLabel.transform, false);
-        new GameObject("Line").transform.SetParent(moonLabel.transform, false);
-        moon.GetComponent<PlanetController>().relevantText = moonLabel;
-        earth = Body("Earth", "EARTH", new Vector3(30, 0, 0), 6);
-        earth.gameObject.AddComponent<ReferenceObjectController>().referenceObjects = new[] { moon };
-        mars = Body("Mars", "MARS", new Vector3(-45, 0, 10), 5);
-        cameraTarget = new GameObject("CameraTarget").transform;
-        cameraTarget.position = new Vector3(0, 0, -40);
-
-        GameObject go = Inactive("Main Camera");
-        go.tag = "MainCamera";
-        go.transform.position = new Vector3(0, 10, -60);
-        go.AddComponent<Camera>();
-        view = go.AddComponent<CameraController>();
-        view.Target = sun;
-        view.CameraTarget = cameraTarget;
-        view.AllObjects = new[] { sun, earth, moon, mars };
-        go.AddComponent<InputTouchController>().minSwipeDistX = 10;
-        go.SetActive(true);
-    }
-
-    static Transform Body(string name, string tag, Vector3 position, float distance)
-    {
-        GameObject go = Inactive(name);
-        go.tag = tag;
-        go.transform.position = position;
-        go.AddComponent<PlanetController>().distance = distance;
-        go.SetActive(true);
-        return go.transform;
+        view = PlanetsView();
+        sun = view.Target;
+        cameraTarget = view.CameraTarget;
+        earth = GameObject.FindWithTag("EARTH").transform;
+        moon = GameObject.FindWithTag("MOON").transform;
+        mars = GameObject.FindWithTag("MARS").transform;
+        moonLabel = moon.GetComponent<PlanetController>().relevantText;
     }
 
     /// <summary>Steps the frame loop and lists each phase the camera passes through.</summary>

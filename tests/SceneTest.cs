@@ -22,15 +22,6 @@ public abstract class SceneTest
         GlobalValues.FocusedPlanetsName = null;
     }
 
-    /// <summary>An object as a scene file holds it before its fields are set: inactive.</summary>
-    protected static GameObject Inactive(string name, Transform parent = null)
-    {
-        var go = new GameObject(name);
-        go.SetActive(false);
-        go.transform.SetParent(parent, false);
-        return go;
-    }
-
     /// <summary>Steps the frame loop at 30 frames a second for the given time.</summary>
     protected static void Run(float seconds)
     {
