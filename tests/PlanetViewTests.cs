@@ -120,20 +120,19 @@ public class PlanetViewTests : SceneTest
     [Fact]
     public void TouchesOverUiOrBeforeStaticLookingChangeNothing()
     {
-        Touch((TouchPhase.Began, 600, 0));
-        Touch((TouchPhase.Moved, 680, 80));
-        Touch((TouchPhase.Began, 400, 0), (TouchPhase.Began, 800, 0));
-        Touch((TouchPhase.Moved, 450, 0), (TouchPhase.Moved, 750, 0));
-        Assert.Equal(0, view.added_rotation);
-        Assert.Equal(10, view.distance);
+        void DragAndPinchChangeNothing()
+        {
+            Touch((TouchPhase.Began, 600, 0));
+            Touch((TouchPhase.Moved, 680, 80));
+            Touch((TouchPhase.Began, 400, 0), (TouchPhase.Began, 800, 0));
+            Touch((TouchPhase.Moved, 450, 0), (TouchPhase.Moved, 750, 0));
+            Assert.Equal(0, view.added_rotation);
+            Assert.Equal(10, view.distance);
+        }
 
+        DragAndPinchChangeNothing();
         Phases(5);
         EventSystem.current.pointerOverGameObject = true;
-        Touch((TouchPhase.Began, 600, 0));
-        Touch((TouchPhase.Moved, 680, 80));
-        Touch((TouchPhase.Began, 400, 0), (TouchPhase.Began, 800, 0));
-        Touch((TouchPhase.Moved, 450, 0), (TouchPhase.Moved, 750, 0));
-        Assert.Equal(0, view.added_rotation);
-        Assert.Equal(10, view.distance);
+        DragAndPinchChangeNothing();
     }
 }
