@@ -59,11 +59,10 @@ namespace UnityEngine
 
         /// <summary>Removes a GameObject and its children at once: their behaviours get OnDisable,
         /// and they leave tag look-ups and the frame loop.</summary>
-        public static void Destroy(Object o)
+        public static void Destroy(GameObject go)
         {
-            if (!o)
+            if (!go)
                 return;
-            GameObject go = o as GameObject ?? ((Component)o).gameObject;
             foreach (Transform child in go.transform.children.ToArray())
                 Destroy(child.gameObject);
             foreach (MonoBehaviour b in go.components.OfType<MonoBehaviour>())
