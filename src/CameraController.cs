@@ -90,7 +90,7 @@ public class CameraController : MonoBehaviour {
 
                 //We move the camera to a certain distance away from the target
                 transform.position = Vector3.Lerp(transform.position,
-                CameraTarget.position - a * Vector3.forward * distance, Time.deltaTime*5);
+                Target.position - a * Vector3.forward * distance, Time.deltaTime*5);
 
             // The approach is only asymptotic, so it snaps into place within 0.01 units.
             if(Vector3.Distance(transform.position, Target.position - a * Vector3.forward * distance)<0.01f)

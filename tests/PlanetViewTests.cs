@@ -51,6 +51,15 @@ public class PlanetViewTests : SceneTest
     }
 
     [Fact]
+    public void ATargetThatMovesWhileTheCameraApproachesIsStillReached()
+    {
+        while (view.currentPhase == "StartLooking")
+            Engine.Step(Frame);
+        sun.position += new Vector3(0, 0, 5);
+        Assert.Equal("StaticLooking", Phases(5)[^1]);
+    }
+
+    [Fact]
     public void ANewTargetStartsOverHidesTheOthersShowsItsReferencesAndSetsTheSunsFlare()
     {
         Phases(5);
