@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.EventSystems;
@@ -22,9 +23,9 @@ public class InputTouchController : MonoBehaviour
 
 	void LateUpdate ()
 	{
-		// Touches that land on UI are ignored here, so buttons and panels do not also move the
-		// camera.
-		if(!EventSystem.current.IsPointerOverGameObject())
+		// The mouse or touches that land on UI are ignored here, so buttons and panels do not also
+		// move the camera. A touch is looked up by its fingerId.
+		if(!EventSystem.current.IsPointerOverGameObject() && !Input.touches.Any(t => EventSystem.current.IsPointerOverGameObject(t.fingerId)))
 		{
 			#region PanSwipe
 			if (Input.touchCount == 1)

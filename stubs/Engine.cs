@@ -69,7 +69,7 @@ namespace StandIn
             Input.axes.Clear();
             Screen.width = 1280;
             Screen.height = 720;
-            EventSystem.current.pointerOverGameObject = false;
+            EventSystem.current.pointersOverGameObject.Clear();
             SceneManager.ClearSceneLoaded();
         }
 

@@ -2,6 +2,7 @@
 // components only hold their values, as nothing is drawn; whether the pointer is over UI is set by
 // the host's part; scene loads are carried out by StandIn.Engine's frame loop.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using StandIn;
 
@@ -40,10 +41,12 @@ namespace UnityEngine.EventSystems
     {
         public static EventSystem current { get; } = new EventSystem();
 
-        /// <summary>Set by the host's part: whether the device's pointer is over UI.</summary>
-        public bool pointerOverGameObject { get; set; }
+        /// <summary>Set by the host's part: the pointers over UI, a touch by its fingerId, the mouse as -1.</summary>
+        public readonly HashSet<int> pointersOverGameObject = new HashSet<int>();
 
-        public bool IsPointerOverGameObject() => pointerOverGameObject;
+        public bool IsPointerOverGameObject() => IsPointerOverGameObject(-1);
+
+        public bool IsPointerOverGameObject(int pointerId) => pointersOverGameObject.Contains(pointerId);
     }
 }
 

@@ -102,7 +102,7 @@ public class PlanetViewTests : SceneTest
     {
         var touches = new Touch[fingers.Length];
         for (int i = 0; i < fingers.Length; i++)
-            touches[i] = new Touch { phase = fingers[i].phase, position = new Vector2(fingers[i].x, 300), deltaPosition = new Vector2(fingers[i].dx, 0) };
+            touches[i] = new Touch { fingerId = i, phase = fingers[i].phase, position = new Vector2(fingers[i].x, 300), deltaPosition = new Vector2(fingers[i].dx, 0) };
         Input.touches = touches;
         Engine.Step(Frame);
     }
@@ -141,7 +141,7 @@ public class PlanetViewTests : SceneTest
 
         DragAndPinchChangeNothing();
         Phases(5);
-        EventSystem.current.pointerOverGameObject = true;
+        EventSystem.current.pointersOverGameObject.Add(0);
         DragAndPinchChangeNothing();
     }
 }
