@@ -35,6 +35,8 @@ Transform oldTarget=null;
     {
         // This runs before the swap, so child 0 of the old target is hidden.
         SetTextOFF();
+        // A SetFalse still pending is for the current oldTarget, so it is done now, before oldTarget is overwritten.
+        if(IsInvoking("SetFalse")) { CancelInvoke("SetFalse"); SetFalse(); }
         oldTarget= Target;
         Target=newTarget;
         newTarget.gameObject.SetActive(true);

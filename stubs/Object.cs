@@ -214,6 +214,10 @@ namespace UnityEngine
         public void InvokeRepeating(string methodName, float time, float repeatRate) =>
             Engine.invokes.Add(new Engine.Invocation { owner = this, method = methodName, due = Time.now + time, rate = repeatRate });
 
+        public bool IsInvoking(string methodName) => Engine.invokes.Exists(call => call.owner == this && call.method == methodName);
+
+        public void CancelInvoke(string methodName) => Engine.invokes.RemoveAll(call => call.owner == this && call.method == methodName);
+
         public void StartCoroutine(string methodName) => StartCoroutine((IEnumerator)Call(methodName));
 
         /// <summary>Runs the routine at once up to its first yield.</summary>
