@@ -3,8 +3,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 11 to 13: orbital information, the perspective labels and panel, and the
-/// information panels.</summary>
+/// <summary>Orbital information and the information panels.</summary>
 public class InfoTests : SceneTest
 {
     /// <summary>A UI element whose children each hold the given component, one child a type.</summary>

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 1 to 4: choosing a view, the menu panels and settings, the main menu and the loading screen.</summary>
+/// <summary>Choosing a view, the menu panels and settings, the main menu and the loading screen.</summary>
 public class MenuTests : SceneTest
 {
     [Theory]

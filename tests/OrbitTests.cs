@@ -4,7 +4,7 @@ using StandIn;
 using UnityEngine;
 using Xunit;
 
-/// <summary>Jobs 10 and 15: orbits, their rings and markers, the path ring and the reference grid.</summary>
+/// <summary>Orbits, their rings and markers, the path ring and the reference grid.</summary>
 public class OrbitTests : SceneTest
 {
     static float Degrees(Vector3 p) => (MathF.Atan2(p.z, p.x) * Mathf.Rad2Deg + 360) % 360;

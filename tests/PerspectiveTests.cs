@@ -4,7 +4,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Job 12: the perspective labels, their shared panel, the perspective camera, and the
+/// <summary>The perspective labels, their shared panel, the perspective camera, and the
 /// screen and line labels.</summary>
 public class PerspectiveTests : SceneTest
 {

@@ -5,7 +5,7 @@ using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 5 and 6: the planet focus camera and its touch orbit and pinch zoom.</summary>
+/// <summary>The planet focus camera and its touch orbit and pinch zoom.</summary>
 public class PlanetViewTests : SceneTest
 {
     readonly Transform sun, earth, moon, mars, cameraTarget;

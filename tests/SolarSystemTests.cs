@@ -6,7 +6,7 @@ using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>Jobs 7, 8, 9 and 16: the follow camera and light, the facts grid, the buttons over
+/// <summary>The follow camera and light, the facts grid, the buttons over
 /// objects and the solar system view.</summary>
 public class SolarSystemTests : SceneTest
 {

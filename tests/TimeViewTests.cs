@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 14: the time view camera.</summary>
+/// <summary>The time view camera.</summary>
 public class TimeViewTests : SceneTest
 {
     static Transform Era(string name, float x, bool active)
