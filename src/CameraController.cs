@@ -29,7 +29,6 @@ public class CameraController : MonoBehaviour {
     private float Lerp_distance;
 
     //Rotate Camera
-    private float angle;
     private Quaternion rot;
 
     //Check if the Planet should move to the center
@@ -125,7 +124,6 @@ public class CameraController : MonoBehaviour {
 
             case "StaticLooking" :
 
-                float wantedAngle = Target.eulerAngles.y;
                 float wantedHeight = Target.position.y + height;
 
                 float currentAngle = transform.eulerAngles.y;

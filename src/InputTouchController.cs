@@ -40,26 +40,11 @@ public class InputTouchController : MonoBehaviour
 					
 				case TouchPhase.Moved:
 					
-					RaycastHit hit;
-					
-					
-					// Only the vertical component counts, so a diagonal drag can pass both the
-					// vertical and horizontal thresholds.
-					float VswipeDist = (new Vector3(0, touch.position.y, 0) - new Vector3(0, startPos.y, 0)).magnitude;
-					if (VswipeDist > minSwipeDistY)
-					{
-						float swipeValue = Mathf.Sign(touch.position.y - startPos.y);
-					}
-					
-					
-					
 					float HswipeDist = (new Vector3(touch.position.x, 0, 0) - new Vector3(startPos.x, 0, 0)).magnitude;
 					if (HswipeDist > minSwipeDistX)
 					{
 						// Rotation follows this frame's deltaPosition, not the total drag from
 						// startPos; dividing by 8 turns 80 pixels of drag into 10 degrees.
-						float swipeValue = Mathf.Sign(touch.position.x - startPos.x);					
-						
 						if(Camera.main.GetComponent<CameraController>().currentPhase =="StaticLooking")					
 							Camera.main.GetComponent<CameraController>().added_rotation += touch.deltaPosition.x /8F;
 					}

@@ -5,12 +5,6 @@ using UnityEngine;
 /// </summary>
 public class MainMenuController : MonoBehaviour
 {
-
-	public MainMenuController ()
-	{
-	}
-	
-	
 	
 	public void OnView ()
 	{

@@ -14,7 +14,6 @@ public class PerspectiveCameraController : MonoBehaviour
 		
 	float Lerp_added_rotation;
 	float Lerp_distance;	
-	Quaternion rot;	
 	
 	
 	float rotationDamping = 2f;
@@ -32,21 +31,17 @@ public class PerspectiveCameraController : MonoBehaviour
 		Lerp_added_rotation = Mathf.Lerp(Lerp_added_rotation,added_rotation,Time.deltaTime);		
 		Lerp_distance = Mathf.Lerp(Lerp_distance,distance,Time.deltaTime);	
 		
-		Quaternion rot = Quaternion.Euler(0,Target.rotation.eulerAngles.y,0);		
-		
-		float wantedRotationAngle = Target.eulerAngles.y;	
 		float wantedHeight = Target.position.y+height;
 		
 		float currentRotationAngle = transform.eulerAngles.y;
         float currentHeight = transform.position.y;
         
-        // The turn follows added_rotation alone; Target's own yaw is read but does not affect the
-        // result.
+        // The turn follows added_rotation alone; Target's own yaw does not affect the result.
         currentRotationAngle = Mathf.LerpAngle(currentRotationAngle,Lerp_added_rotation,  rotationDamping * Time.deltaTime );        
                 
         currentHeight = Mathf.Lerp (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
         
-		rot = Quaternion.Euler(0, currentRotationAngle, 0);
+		Quaternion rot = Quaternion.Euler(0, currentRotationAngle, 0);
 				
 		transform.position = Target.position;
         // Moves back along the smoothed heading by Lerp_distance, then the height is replaced.

@@ -70,8 +70,6 @@ public class SmoothFollowCSharp : MonoBehaviour {
 		if (target == null || !GridIsOpened)
 		{ 
 			// Calculate the current rotation angles
-			float wantedRotationAngle = target.eulerAngles.y;		
-			
 			float wantedHeight = target.position.y + height;
 			
 			float currentRotationAngle = transform.eulerAngles.y;
@@ -86,9 +84,6 @@ public class SmoothFollowCSharp : MonoBehaviour {
 			{
 				added_rotation -= 2;
 				
-			}else if(Input.GetAxis("Horizontal") == 0)
-			{
-			added_rotation = added_rotation;
 			}
 
 

@@ -147,7 +147,6 @@ namespace UnityEngine
 
         public static float Cos(float f) => MathF.Cos(f);
         public static float Sin(float f) => MathF.Sin(f);
-        public static float Sign(float f) => f >= 0 ? 1 : -1;
         public static int FloorToInt(float f) => (int)MathF.Floor(f);
         public static float Clamp(float value, float min, float max) => value < min ? min : value > max ? max : value;
         public static float Clamp01(float value) => Clamp(value, 0, 1);
