@@ -51,7 +51,7 @@ public class CameraController : MonoBehaviour {
 
         // This is the target's yaw only. StartMoving uses it to place the camera behind the target
         // along that heading.
-        Quaternion a = Quaternion.Euler(0f, Target.rotation.eulerAngles.y, 0f);
+        Quaternion yaw = Quaternion.Euler(0f, Target.rotation.eulerAngles.y, 0f);
 
         switch(currentPhase)
         {
@@ -89,12 +89,12 @@ public class CameraController : MonoBehaviour {
 
                 //We move the camera to a certain distance away from the target
                 transform.position = Vector3.Lerp(transform.position,
-                Target.position - a * Vector3.forward * distance, Time.deltaTime*5);
+                Target.position - yaw * Vector3.forward * distance, Time.deltaTime*5);
 
             // The approach is only asymptotic, so it snaps into place within 0.01 units.
-            if(Vector3.Distance(transform.position, Target.position - a * Vector3.forward * distance)<0.01f)
+            if(Vector3.Distance(transform.position, Target.position - yaw * Vector3.forward * distance)<0.01f)
                 {
-                    transform.position = Target.position - a * Vector3.forward * distance;
+                    transform.position = Target.position - yaw * Vector3.forward * distance;
                     currentPhase = "StartLookingAgain";
                 }
             
@@ -135,13 +135,13 @@ public class CameraController : MonoBehaviour {
                 currentHeight = Mathf.Lerp
                 (currentHeight, wantedHeight, heightDamping * Time.deltaTime);
 
-                a = Quaternion.Euler(0, currentAngle, 0f);
+                yaw = Quaternion.Euler(0, currentAngle, 0f);
 
                 // Orbit point: the target minus the yaw-rotated forward times the distance. Yaw 90
                 // and distance 10 puts the camera at the target minus (10,0,0).
                 transform.position = Target.position;
 
-                transform.position -= a * Vector3.forward * (Lerp_distance);
+                transform.position -= yaw * Vector3.forward * (Lerp_distance);
 
                 transform.position = new Vector3
                 (transform.position.x, currentHeight, transform.position.z);

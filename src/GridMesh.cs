@@ -15,35 +15,35 @@ public class GridMesh : MonoBehaviour
         int GridSize = _GridSize;
 
         MeshFilter mf = gameObject.GetComponent<MeshFilter>();
-        Mesh m = new Mesh();
-        List<Vector3> v = new List<Vector3>();
-        List<int> i = new List<int>();
+        Mesh mesh = new Mesh();
+        List<Vector3> vertices = new List<Vector3>();
+        List<int> indices = new List<int>();
 
         // Integer division: 100/10 gives 10 cells each way, so lines at 0 through 100.
         for (int z = 0; z <= GridSize / CellSize; z++)
         {
-            v.Add(new Vector3(z * CellSize, 0, 0));
-            v.Add(new Vector3(z * CellSize, 0, GridSize));
+            vertices.Add(new Vector3(z * CellSize, 0, 0));
+            vertices.Add(new Vector3(z * CellSize, 0, GridSize));
 
-            v.Add(new Vector3(0, 0, z * CellSize));
-            v.Add(new Vector3(GridSize, 0, z * CellSize));
+            vertices.Add(new Vector3(0, 0, z * CellSize));
+            vertices.Add(new Vector3(GridSize, 0, z * CellSize));
 
             // Each step adds 4 vertices. With MeshTopology.Lines, each pair of indices is one
             // segment.
-            i.Add(4 * z);
-            i.Add((4 * z)+1);
+            indices.Add(4 * z);
+            indices.Add((4 * z)+1);
 
-            i.Add((4 * z)+2);
-            i.Add((4 * z)+3);
+            indices.Add((4 * z)+2);
+            indices.Add((4 * z)+3);
 
         }
-        Debug.LogError(v.Count + "     " + i.Count);
+        Debug.LogError(vertices.Count + "     " + indices.Count);
 
-        m.vertices = v.ToArray();
+        mesh.vertices = vertices.ToArray();
         // Vertices are set first because SetIndices checks the indices against the vertex count.
-        m.SetIndices(i.ToArray(), MeshTopology.Lines, 0);
+        mesh.SetIndices(indices.ToArray(), MeshTopology.Lines, 0);
 
-        mf.mesh = m;
+        mf.mesh = mesh;
 
             MeshRenderer mr = gameObject.GetComponent<MeshRenderer>();
 

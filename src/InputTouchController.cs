@@ -14,7 +14,7 @@ public class InputTouchController : MonoBehaviour
 	
 	private Vector2 startPos;
 	float starting_length;
-	float lastFrame_lenght;
+	float lastFrame_length;
 	float lastTime;
 	Vector2 lastpos;
     public ButtonController BC;
@@ -69,19 +69,19 @@ public class InputTouchController : MonoBehaviour
 				if(Input.touches[1].phase == TouchPhase.Began ||Input.touches[0].phase == TouchPhase.Began)
 				{
 					starting_length = Vector2.Distance(Input.touches[0].position,Input.touches[1].position);
-					lastFrame_lenght = starting_length;
+					lastFrame_length = starting_length;
 				}
 				else if(Input.touches[1].phase == TouchPhase.Moved || Input.touches[0].phase == TouchPhase.Moved)
 				{
 					// Fingers spreading apart (spacing larger than last frame) moves the camera
 					// closer; pinching them together moves it away.
-					if(lastFrame_lenght - Vector2.Distance(Input.touches[0].position,Input.touches[1].position)<0 )
+					if(lastFrame_length - Vector2.Distance(Input.touches[0].position,Input.touches[1].position)<0 )
 					{
 						if(Camera.main.GetComponent<CameraController>().currentPhase =="StaticLooking")
 						Camera.main.GetComponent<CameraController>().distance -= Vector2.Distance(Input.touches[0].position,Input.touches[1].position)/starting_length/20;
 						
 					}else
-						if(lastFrame_lenght - Vector2.Distance(Input.touches[0].position,Input.touches[1].position)>0 )
+						if(lastFrame_length - Vector2.Distance(Input.touches[0].position,Input.touches[1].position)>0 )
 						{
 							if(Camera.main.GetComponent<CameraController>().currentPhase =="StaticLooking")
 							Camera.main.GetComponent<CameraController>().distance += Vector2.Distance(Input.touches[0].position,Input.touches[1].position)/starting_length/20;
@@ -93,7 +93,7 @@ public class InputTouchController : MonoBehaviour
 					Camera.main.GetComponent<CameraController>().distance= Mathf.Clamp(Camera.main.GetComponent<CameraController>().distance,Camera.main.GetComponent<CameraController>().Target.GetComponent<PlanetController>().distance,Camera.main.GetComponent<CameraController>().Target.GetComponent<PlanetController>().distance*2);
 					// Stored only after the change is applied, so the next frame compares against
 					// this frame's spacing.
-					lastFrame_lenght = Vector2.Distance(Input.touches[0].position,Input.touches[1].position);
+					lastFrame_length = Vector2.Distance(Input.touches[0].position,Input.touches[1].position);
 				}
 			}
 			

@@ -14,9 +14,9 @@ public class LoadingManager : MonoBehaviour {
 
 	AsyncOperation async;
 
-	float timeVar; 
+	float elapsedTime; 
 	float loadTimeStamp; 
-	float tmp; 
+	float timeLeft; 
 
 	public Text myCounterText; 
 	public GameObject myVRText; 
@@ -40,7 +40,7 @@ public class LoadingManager : MonoBehaviour {
         levelName = UICONTROLLER.currentScene;
 		
 		startCounter = false;
-		timeVar = 0; 
+		elapsedTime = 0; 
 
 		StartLoading(); 
 		StartCoroutine(waiting());
@@ -48,17 +48,17 @@ public class LoadingManager : MonoBehaviour {
 	void Update () { 
 
 		if(startCounter){
-			timeVar += Time.deltaTime;
+			elapsedTime += Time.deltaTime;
 
-			tmp = loadTimeStamp - timeVar;
+			timeLeft = loadTimeStamp - elapsedTime;
 
 			// Shows whole seconds remaining; "F0" rounds, so 2.6 left displays as 3.
-			myCounterText.text = tmp.ToString("F0"); 
+			myCounterText.text = timeLeft.ToString("F0"); 
 		}
 
 		// This test runs every frame, so once time is up ActivateScene is called again on each
 		// frame until the scene switches.
-		if(timeVar >= loadTimeStamp){ 
+		if(elapsedTime >= loadTimeStamp){ 
 
 			Bar.fillAmount = 0.95f; 
 			ActivateScene(); 

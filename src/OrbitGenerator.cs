@@ -22,7 +22,7 @@ public class OrbitGenerator : MonoBehaviour {
 	/// Returns null and builds nothing for the name "SUN"; here the name always ends in "_ORBIT",
 	/// so that check never matches.
 	/// </summary>
-	public GameObject makeCircle(string name, int numOfPoints, float radious1, float radious2,Material mat)
+	public GameObject makeCircle(string name, int numOfPoints, float innerRadius, float outerRadius,Material mat)
 	{
 		if(name != "SUN"){
 						// numOfPoints of 0 divides by zero; this happens for objects sitting
@@ -32,10 +32,10 @@ public class OrbitGenerator : MonoBehaviour {
 						List<int> triangles = new List<int> ();
 						Quaternion quat = Quaternion.Euler (0, 0, angleChange);
 
-						// Vertices alternate between outer (radious2) and inner (radious1) edges,
+						// Vertices alternate between the outer and inner edges,
 						// each pair turned one step about Z.
-						vertices.Add (new Vector3 (0, radious2, 0));
-						vertices.Add (new Vector3 (0, radious1, 0));
+						vertices.Add (new Vector3 (0, outerRadius, 0));
+						vertices.Add (new Vector3 (0, innerRadius, 0));
 						vertices.Add (quat * vertices [1]);
 
 						triangles.Add (0);
