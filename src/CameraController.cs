@@ -196,7 +196,7 @@ public class CameraController : MonoBehaviour {
             // When the sun is the target, nothing is hidden.
             if(Target.tag!="SUN")
             {
-                AllObjects[i].localScale = new Vector3(0, 0, 0);
+                AllObjects[i].localScale = Vector3.zero;
             }
         }
     }
@@ -207,7 +207,7 @@ public class CameraController : MonoBehaviour {
         {
             if (Target.tag == AllObjects[i].tag)
             {
-                AllObjects[i].localScale = new Vector3(1, 1, 1);
+                AllObjects[i].localScale = Vector3.one;
             }
 
         }

@@ -29,7 +29,7 @@ public class OrbitController : MonoBehaviour
 	
 	void NextPosition()
 	{		
-		transform.localPosition = new Vector3(Radius * Mathf.Cos(Mathf.PI/180 * Angle),0,Radius * Mathf.Sin(Mathf.PI/180* Angle));
+		transform.localPosition = new Vector3(Radius * Mathf.Cos(Mathf.Deg2Rad * Angle),0,Radius * Mathf.Sin(Mathf.Deg2Rad * Angle));
 		// Angle is in degrees; each 0.1 s step adds currentAngleChangeInSeconds, so 1 gives 10
 		// degrees per second.
 		Angle += currentAngleChangeInSeconds ;

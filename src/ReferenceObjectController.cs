@@ -18,7 +18,7 @@ public class ReferenceObjectController : MonoBehaviour
 	{
 		for(int i = 0;i< referenceObjects.Length;i++)
 		{
-			referenceObjects[i].localScale = new Vector3(1,1,1);
+			referenceObjects[i].localScale = Vector3.one;
 		}
 		
 		for(int i = 0;i< referenceObjects.Length;i++)
@@ -46,7 +46,7 @@ public class ReferenceObjectController : MonoBehaviour
 		{
 			for(int i = 0;i< referenceObjects.Length;i++)
 			{
-				referenceObjects[i].localScale = new Vector3(0,0,0);
+				referenceObjects[i].localScale = Vector3.zero;
 			}
 			
 			for(int i = 0;i< referenceObjects.Length;i++)

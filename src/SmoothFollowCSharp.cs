@@ -131,7 +131,7 @@ public class SmoothFollowCSharp : MonoBehaviour {
 		
 		for(int i = 0; i< ReferencedObjects.Length;i++)
 		{	
-			ReferencedObjects[i].localScale = new Vector3(1,1,1);			
+			ReferencedObjects[i].localScale = Vector3.one;			
 		}
 
 		// Element 8 of Planets is treated as the sun and needs a LensFlare; Planets must hold at
@@ -146,7 +146,7 @@ public class SmoothFollowCSharp : MonoBehaviour {
 		
 		for(int i = 0; i< ReferencedObjects.Length;i++)
 		{	
-			ReferencedObjects[i].localScale = new Vector3(1,1,1);			
+			ReferencedObjects[i].localScale = Vector3.one;			
 		}
 		// Orbiting objects use their own scale for distance; others multiply in their parent's
 		// scale, so a parent of scale 2 and child of 0.5 gives 4.
@@ -154,7 +154,7 @@ public class SmoothFollowCSharp : MonoBehaviour {
 		{
 			if(Planets[index].GetComponent<ReferenceObjectController>())
 			{
-				Planets[index].localScale = new Vector3(1,1,1);
+				Planets[index].localScale = Vector3.one;
 				Planets[index].GetComponent<ReferenceObjectController>().ReferenceBig();
 			}
 			

@@ -37,7 +37,7 @@ public class TestController : MonoBehaviour
 			GetComponent<RectTransform>().position = new Vector3(ScreenPos.x,ScreenPos.y,0);
 		}else{
 			
-			GetComponent<RectTransform>().localScale = new Vector3(0,0,0);
+			GetComponent<RectTransform>().localScale = Vector3.zero;
 			GetComponent<Button>().interactable = false;
 		}
 	}

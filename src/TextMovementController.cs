@@ -121,7 +121,7 @@ public class TextMovementController : MonoBehaviour
     /// </summary>
     void SetOff()
     {
-        transform.localScale = new Vector3(0f, 0f, 0f);
+        transform.localScale = Vector3.zero;
         SpaceObject.GetComponent<OrbitGenerator>().Orbit.SetActive(false);
     }
     void SetOn()
