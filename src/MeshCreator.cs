@@ -25,8 +25,8 @@ public static class MeshCreator
 			}
 		}
 			GameObject circle = new GameObject("Path1");
-			MeshFilter filter = circle.AddComponent(typeof(MeshFilter)) as MeshFilter;
-			MeshRenderer rend = circle.AddComponent(typeof(MeshRenderer)) as MeshRenderer;
+			MeshFilter filter = circle.AddComponent<MeshFilter>();
+			circle.AddComponent<MeshRenderer>();
 		
 		
 			Mesh mesh  = new Mesh();

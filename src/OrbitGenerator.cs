@@ -74,8 +74,8 @@ public class OrbitGenerator : MonoBehaviour {
 
 
 						GameObject circle = new GameObject (name);
-						MeshRenderer rend = circle.AddComponent (typeof(MeshRenderer)) as MeshRenderer;
-						MeshFilter filter = circle.AddComponent (typeof(MeshFilter)) as MeshFilter;
+						MeshRenderer rend = circle.AddComponent<MeshRenderer>();
+						MeshFilter filter = circle.AddComponent<MeshFilter>();
 						filter.mesh = mesh;
 						// The ring is built in the XY plane, so a 90 degree turn about X lays it
 						// flat in XZ to match the orbits.
